@@ -1,0 +1,40 @@
+using UnityEngine;
+using Pathfinding;
+
+public class StarDisplay : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () {
+		// Adds the saved stars of levels lvl1 to lvl40; a level with no saved key counts as 0.
+		int stars = 0;
+		for (int i = 1; i <= 40; i++)
+		{
+			
+			string levelstring = "lvl"+ i;
+			int tmp= PlayerPrefs.GetInt(levelstring);
+			
+			stars = stars + tmp;			
+			
+		}
+		// Totals below 10 get a leading zero, so 7 shows as "07".
+		if(stars >9) {
+			
+		string text= ""+stars;
+		gameObject.GetComponent<TextMesh>().text = text;
+		} else {
+
+
+
+			string text= "0" +  stars;
+			gameObject.GetComponent<TextMesh>().text = text;
+		}
+					
+		
+		
+	}
+
+	// Update is called once per frame
+	void Update () {
+	}
+}

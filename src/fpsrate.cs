@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class fpsrate : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	// Keeps this object alive across scene loads.
+	DontDestroyOnLoad(gameObject);
+	}
+	
+	void update(){
+	Application.targetFrameRate = 60;
+	}
+}
