@@ -514,15 +514,15 @@ public class MatchManager : MonoBehaviour
 		}
 		if (PlayerPrefs.GetString("Mode", "parkingMode") == "parkingMode")
 		{
-			// Turns the global level index into the in-city match number; e.g. carparkcontrol.i 16
+			// Turns the global level index into the in-city match number; e.g. carparkcontrol.LoadedLevel 16
 			// in Sydney gives 16-10-4 = 2.
-			PlayerPrefs.SetString("levelToReplay", PlayerPrefs.GetString("SelectedCity") + " - Start Match " + (carparkcontrol.i - cityOffset - 4).ToString());
+			PlayerPrefs.SetString("levelToReplay", PlayerPrefs.GetString("SelectedCity") + " - Start Match " + (carparkcontrol.LoadedLevel - cityOffset - 4).ToString());
 		}
 		else
 		{
 			// One-on-One levels start after the parking block, so the match number is the index
 			// minus 34.
-			PlayerPrefs.SetString("levelToReplay", "One-on-One Mode - Start Match " + (carparkcontrol.i - 34).ToString());
+			PlayerPrefs.SetString("levelToReplay", "One-on-One Mode - Start Match " + (carparkcontrol.LoadedLevel - 34).ToString());
 		}
 		FlurryHelper.LogEvent(PlayerPrefs.GetString("levelToReplay"));
 		MoPubAndroid.hideBanner(true);
@@ -864,17 +864,17 @@ public class MatchManager : MonoBehaviour
 				}
 			}
 			Debug.Log("addnum is " + cityOffset);
-			Debug.Log(carparkcontrol.i);
+			Debug.Log(carparkcontrol.LoadedLevel);
 			if (PlayerPrefs.GetString("Mode", "parkingMode") == "parkingMode")
 			{
 				// Uses offset -3 here rather than -4 as in retry, because this logs the level that
 				// is about to start, one after the current one.
-				FlurryHelper.LogEvent(PlayerPrefs.GetString("SelectedCity") + " - Start Match " + (carparkcontrol.i - cityOffset - 3).ToString());
+				FlurryHelper.LogEvent(PlayerPrefs.GetString("SelectedCity") + " - Start Match " + (carparkcontrol.LoadedLevel - cityOffset - 3).ToString());
 				FlurryHelper.LogEvent("Start Screen - Parking");
 			}
 			else
 			{
-				FlurryHelper.LogEvent("One-on-One Mode - Start Match " + (carparkcontrol.i - 33).ToString());
+				FlurryHelper.LogEvent("One-on-One Mode - Start Match " + (carparkcontrol.LoadedLevel - 33).ToString());
 			}
 			if (this.cga != null)
 			{
@@ -882,7 +882,7 @@ public class MatchManager : MonoBehaviour
 			}
 			// Loads by build index, which assumes levels sit next to each other in the build
 			// order.
-			Application.LoadLevel(carparkcontrol.i + 1);
+			Application.LoadLevel(carparkcontrol.LoadedLevel + 1);
 		}
 	}
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Touch steering wheel. Finger rotation around the wheel centre accumulates into angleSum, which
 /// is clamped to ±270 degrees and applied as the z rotation.
 /// </summary>
-public class Rotator322 : MonoBehaviour
+public class Rotator3 : MonoBehaviour
 {
     private const int rotAngle = 270; // maximum rotation angle of steering wheel
     private const float ONE_UPON_ROTANGLE = 1.0f / rotAngle;
@@ -18,6 +18,7 @@ public class Rotator322 : MonoBehaviour
 
     private bool stoppedBlinking = false;
     public static bool RemoveSteeringControl = false;
+    public static float anglerotate = 0; // the applied angleSum; MobileCarController steers by it
 
     private Camera HUDCam; 
 
@@ -88,6 +89,7 @@ public class Rotator322 : MonoBehaviour
             }
             // Negated because the touch angle grows clockwise.
             myTransform.eulerAngles = new Vector3(0, 0, -angleSum);
+            anglerotate = angleSum;
         }       
     }
 
