@@ -7,11 +7,6 @@ public static class EtceteraAndroidManager
 {
 	public static event Action<string> alertButtonClickedEvent;
 	public static event Action askForReviewWillOpenMarketEvent, askForReviewRemindMeLaterEvent, askForReviewDontAskAgainEvent;
-	static EtceteraAndroidManager()
-	{
-		alertButtonClickedEvent = null;
-		askForReviewWillOpenMarketEvent = askForReviewRemindMeLaterEvent = askForReviewDontAskAgainEvent = null;
-	}
 
 	internal static void Clicked(string button) { if (alertButtonClickedEvent != null) alertButtonClickedEvent(button); }
 
@@ -33,11 +28,6 @@ public static class EtceteraAndroid
 	public static TimeSpan ClockAdvance;
 	static DateTime? firstReviewRequest, lastReviewShown;
 	static int reviewRequests;
-	static EtceteraAndroid()
-	{
-		Alert = Review = Email = null; NeverAskForReview = false; ClockAdvance = TimeSpan.Zero;
-		firstReviewRequest = lastReviewShown = null; reviewRequests = 0;
-	}
 
 	static DateTime Now { get { return DateTime.UtcNow + ClockAdvance; } }
 

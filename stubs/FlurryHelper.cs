@@ -7,7 +7,6 @@ public static class FlurryHelper
 {
 	public static string SessionKey;
 	public static List<string> Events = new List<string>();
-	static FlurryHelper() { SessionKey = null; }
 
 	public static void StartSession(string key) { SessionKey = key; Console.WriteLine("Flurry: session " + key); }
 

@@ -20,7 +20,6 @@ public static class GameServers
 	public static List<string> Requests = new List<string>();
 	public static List<Dictionary<string, string>> Registrations = new List<Dictionary<string, string>>();
 	static Dictionary<string, int> hits = new Dictionary<string, int>();
-	static GameServers() { Fail = false; }
 
 	static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAAAAAA6fptVAAAACklEQVR42mP4DwABAQEAHLCMmQAAAABJRU5ErkJggg==");
 

@@ -9,7 +9,6 @@ public static class GoogleCloudMessagingManager
 {
 	public static event Action<string> registrationSucceededEvent;
 	public static event Action<Dictionary<string, object>> notificationReceivedEvent;
-	static GoogleCloudMessagingManager() { registrationSucceededEvent = null; notificationReceivedEvent = null; }
 
 	internal static bool Listening { get { return notificationReceivedEvent != null; } }
 	internal static void Registered(string id) { if (registrationSucceededEvent != null) registrationSucceededEvent(id); }
@@ -22,7 +21,6 @@ public static class GoogleCloudMessaging
 	// Notifications shown in the status bar, and those not yet handed to the app.
 	public static List<Dictionary<string, object>> Tray = new List<Dictionary<string, object>>();
 	static List<Dictionary<string, object>> waiting = new List<Dictionary<string, object>>();
-	static GoogleCloudMessaging() { SenderId = RegistrationId = null; }
 
 	public static void register(string senderId)
 	{

@@ -8,7 +8,6 @@ public enum MoPubAdPlacement { TopLeft, TopCenter, TopRight, Centered, BottomLef
 public static class MoPubAndroidManager
 {
 	public static event Action onAdLoadedEvent, onInterstitialLoadedEvent, onInterstitialFailedEvent, onInterstitialDismissedEvent;
-	static MoPubAndroidManager() { onAdLoadedEvent = onInterstitialLoadedEvent = onInterstitialFailedEvent = onInterstitialDismissedEvent = null; }
 
 	internal static void Raise(int which)
 	{
@@ -22,11 +21,6 @@ public static class MoPubAndroid
 	public static bool BannerCreated, BannerHidden, InterstitialLoaded, InterstitialShowing;
 	public static string BannerAdUnitId, InterstitialAdUnitId;
 	public static MoPubAdPlacement BannerPlacement;
-	static MoPubAndroid()
-	{
-		BannerCreated = BannerHidden = InterstitialLoaded = InterstitialShowing = false;
-		BannerAdUnitId = InterstitialAdUnitId = null; BannerPlacement = MoPubAdPlacement.TopLeft;
-	}
 
 	public static bool BannerVisible { get { return BannerCreated && !BannerHidden; } }
 	static bool Online { get { return Application.internetReachability != NetworkReachability.NotReachable; } }

@@ -10,7 +10,6 @@ public static class GPGManager
 {
 	public static event Action<string> authenticationSucceededEvent;
 	public static event Action<string> authenticationFailedEvent;
-	static GPGManager() { authenticationSucceededEvent = null; authenticationFailedEvent = null; }
 
 	internal static void Answer(bool ok, string s)
 	{
@@ -26,11 +25,6 @@ public static class PlayGameServices
 	public static int AchievementsShown;
 	public static GPGToastPlacement WelcomeBackToast, AchievementToast;
 	public static int WelcomeBackToastOffset, AchievementToastOffset;
-	static PlayGameServices()
-	{
-		signedIn = false; AchievementsShown = 0; WelcomeBackToastOffset = AchievementToastOffset = 0;
-		WelcomeBackToast = AchievementToast = GPGToastPlacement.TOP;
-	}
 
 	public static void authenticate()
 	{
