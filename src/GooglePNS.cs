@@ -34,6 +34,9 @@ public class GooglePNS : MonoBehaviour
 	{
 		if(focus != true){
 				//You will also need to get the registration notification delegate function
+				// (removed first, so the handlers are never subscribed twice)
+				GoogleCloudMessagingManager.notificationReceivedEvent -=  this.onNotificationReceived;
+				GoogleCloudMessagingManager.registrationSucceededEvent -= this.onRegistrationReceived;
 				GoogleCloudMessagingManager.notificationReceivedEvent +=  this.onNotificationReceived;
 				GoogleCloudMessagingManager.registrationSucceededEvent += this.onRegistrationReceived;
 				

@@ -21,8 +21,6 @@ public class Inters_YoyoImageCache : MonoBehaviour {
 				instance = this;
 				bUrlLoad = false;
 
-				StartCoroutine ("Start");
-
 		
 		}
 

@@ -390,13 +390,13 @@ public class carparkcontrol : MonoBehaviour
 	{
 		if(gameover)
 		{
-			target.SendMessage("gamelost",SendMessageOptions.DontRequireReceiver);
 			// Any gameover with fewer than three hits, including the rival parking first, is
-			// stored as "Time Out".
+			// stored as "Time Out". Stored before gamelost, which reports it.
 			if(healthCount >= 3)
 				PlayerPrefs.SetString("ReasonToLose","Damage");
 			else
 				PlayerPrefs.SetString("ReasonToLose","Time Out");
+			target.SendMessage("gamelost",SendMessageOptions.DontRequireReceiver);
 			timemode = false;
 			CancelInvoke("counttime");
 			CancelInvoke("checkbusparked");

@@ -296,6 +296,10 @@ namespace UnityEngine
             if (scenes.TryGetValue(name, out build)) Build(build);
             if (!additive && Time.frameCount > 0)
                 foreach (GameObject g in Live().Where(g => g.activeInHierarchy)) Send(g, "OnLevelWasLoaded", index);
+            // As in Unity, destroys asked for during the load (a copy destroying itself in Awake) happen once it completes, before any Start.
+            List<Object> d = doomed.ToList(); doomed.Clear();
+            foreach (Object o in d) DestroyNow(o);
+            world.RemoveAll(g => g.destroyed);
         }
 
         internal static GameObject Prefab(string name)
