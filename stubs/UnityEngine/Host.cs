@@ -274,12 +274,17 @@ namespace UnityEngine
         static void EndOfFrame()
         {
             foreach (Timer t in timers.Where(t => t.target != null && t.at <= Time.now + 1e-6).ToList()) { timers.Remove(t); doomed.Add(t.target); }
-            List<Object> d = doomed.ToList(); doomed.Clear();
-            foreach (Object o in d) DestroyNow(o);
-            world.RemoveAll(g => g.destroyed);
+            Reap();
             if (pending == null) return;
             Tuple<int, string, bool> p = pending; pending = null;
             Load(p.Item1, p.Item2, p.Item3);
+        }
+
+        static void Reap()
+        {
+            List<Object> d = doomed.ToList(); doomed.Clear();
+            foreach (Object o in d) DestroyNow(o);
+            world.RemoveAll(g => g.destroyed);
         }
 
         // Everything not kept by DontDestroyOnLoad goes, the scene's objects are built and wake, then OnLevelWasLoaded.
@@ -297,9 +302,7 @@ namespace UnityEngine
             if (!additive && Time.frameCount > 0)
                 foreach (GameObject g in Live().Where(g => g.activeInHierarchy)) Send(g, "OnLevelWasLoaded", index);
             // As in Unity, destroys asked for during the load (a copy destroying itself in Awake) happen once it completes, before any Start.
-            List<Object> d = doomed.ToList(); doomed.Clear();
-            foreach (Object o in d) DestroyNow(o);
-            world.RemoveAll(g => g.destroyed);
+            Reap();
         }
 
         internal static GameObject Prefab(string name)
