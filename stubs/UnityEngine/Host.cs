@@ -33,8 +33,6 @@ namespace UnityEngine
         public static bool Verbose, HasQuit;
         public static string PrefsPath = Environment.GetEnvironmentVariable("PLAYERPREFS_PATH") ?? Path.Combine(Path.GetTempPath(), "playerprefs-" + Environment.ProcessId + ".json");
         public static readonly List<string> OpenedUrls = new List<string>(), Errors = new List<string>();
-        // Types whose static state outlives Reset (a server that keeps running).
-        public static readonly HashSet<Type> Persistent = new HashSet<Type>();
 
         /// <summary>A fresh player: no objects, scenes or prefabs, default device, statics of the scripts and plug-ins re-initialized.</summary>
         public static void Reset(bool keepPrefs = false)
@@ -51,7 +49,7 @@ namespace UnityEngine
             Physics.Reset();
             if (!keepPrefs) File.Delete(PrefsPath);
             PlayerPrefs.Load();
-            foreach (Type t in typeof(Host).Assembly.GetTypes().Where(t => t.Namespace != "UnityEngine" && !t.ContainsGenericParameters && !Persistent.Contains(t)))
+            foreach (Type t in typeof(Host).Assembly.GetTypes().Where(t => t.Namespace != "UnityEngine" && !t.ContainsGenericParameters))
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
                     f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
