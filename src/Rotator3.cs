@@ -58,12 +58,17 @@ public class Rotator3 : MonoBehaviour
                     {
                         float currentAngle = (360 + Mathf.Atan2(hit.point.x - myTransform.position.x, hit.point.y - myTransform.position.y) * Mathf.Rad2Deg) % 360;
                         // A jump of more than 300 degrees counts as crossing 0/360. For example,
-                        // going from 350 to 10 gives a difference of -340, so 20 is added.
+                        // going from 350 to 10 gives a difference of -340, so 20 is added, and
+                        // going from 10 to 350 gives 340, so 20 is taken away.
                         if (Mathf.Abs(currentAngle - previousAngle) > 300)
                         {
                             if (currentAngle - previousAngle < 0)
                             {
                                 angleSum += 360 + currentAngle - previousAngle;
+                            }
+                            else
+                            {
+                                angleSum += currentAngle - previousAngle - 360;
                             }
                         }
                         else

@@ -23,11 +23,19 @@ public static class EtceteraAndroid
 	public static string[] Alert, Review;
 	// Last email composed: { to, subject, body }.
 	public static string[] Email;
-	public static bool NeverAskForReview;
 	// Added to the clock askForReview measures its schedule with.
 	public static TimeSpan ClockAdvance;
-	static DateTime? firstReviewRequest, lastReviewShown;
-	static int reviewRequests;
+
+	// The device keeps "don't ask again" and the review schedule across launches: here they sit in
+	// the PlayerPrefs file under the stand-in's own keys.
+	const string Key = "EtceteraAndroid.";
+	static bool NeverAskForReview { get { return PlayerPrefs.GetInt(Key + "never") == 1; } set { PlayerPrefs.SetInt(Key + "never", value ? 1 : 0); } }
+	static int reviewRequests { get { return PlayerPrefs.GetInt(Key + "requests"); } set { PlayerPrefs.SetInt(Key + "requests", value); } }
+	static DateTime? firstReviewRequest { get { return Stamp("first"); } set { Stamp("first", value.Value); } }
+	static DateTime? lastReviewShown { get { return Stamp("shown"); } set { Stamp("shown", value.Value); } }
+
+	static DateTime? Stamp(string name) { string s = PlayerPrefs.GetString(Key + name); return s == "" ? (DateTime?)null : new DateTime(long.Parse(s)); }
+	static void Stamp(string name, DateTime at) { PlayerPrefs.SetString(Key + name, at.Ticks.ToString()); }
 
 	static DateTime Now { get { return DateTime.UtcNow + ClockAdvance; } }
 

@@ -177,10 +177,19 @@ public class DrivingTests : Play
         Host.Frame();
         Assert.Equal(150 / 270f, car.steering, 3);
         Assert.Equal(210, wheel.eulerAngles.z, 1);
+        // Back counter-clockwise across the top to 225°: 180°.
+        for (int a = 375; a >= 225; a -= 30)
+        {
+            Host.Move(f, OnWheel(a));
+            Host.Seconds(0.1f);
+        }
+        Host.Frame();
+        Assert.Equal(-30 / 270f, car.steering, 3);
+        Assert.Equal(30, wheel.eulerAngles.z, 1);
         // Let go, the wheel stays where it is.
         Host.Release(f);
         Host.Seconds(0.3f);
-        Assert.Equal(150 / 270f, car.steering, 3);
+        Assert.Equal(-30 / 270f, car.steering, 3);
     }
 
     [Fact]

@@ -225,10 +225,18 @@ public class ServiceTests : Play
         Assert.True(ExitPause.Later24hrs);
         rateuscount.ShowRateUsPopUps();
         Assert.Null(EtceteraAndroid.Review);
+        // A start a day later asks again; "don't ask again" holds over the next start.
+        Host.Restart();
+        Host.Build(() => Scenes.Add<ExitPause>("ExitPause"));
         EtceteraAndroid.ClockAdvance = System.TimeSpan.FromHours(25);
         rateuscount.ShowRateUsPopUps();
-        Assert.NotNull(EtceteraAndroid.Review);
+        Assert.True(EtceteraAndroid.AnswerReview("never"));
         Assert.Equal(10, PlayerPrefs.GetInt("ratecounter"));
+        Host.Restart();
+        Host.Build(() => Scenes.Add<ExitPause>("ExitPause"));
+        EtceteraAndroid.ClockAdvance = System.TimeSpan.FromHours(50);
+        rateuscount.ShowRateUsPopUps();
+        Assert.Null(EtceteraAndroid.Review);
     }
 
     [Fact]

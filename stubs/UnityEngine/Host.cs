@@ -106,7 +106,7 @@ namespace UnityEngine
             List<Action> due = later.ToList(); later.Clear();
             foreach (Action a in due) Guard(a);
             UpdateInput();
-            foreach (MonoBehaviour b in Running().Where(b => !b.started)) { b.started = true; b.Call("Start", null); }
+            foreach (MonoBehaviour b in Running().Where(b => !b.started)) if (Runs(b)) { b.started = true; b.Call("Start", null); }
             Physics.Step();
             foreach (MonoBehaviour b in Running().Where(b => b.started)) if (Runs(b)) b.Call("Update", null);
             foreach (MonoBehaviour b in Running().Where(b => b.started)) if (Runs(b)) b.Call("LateUpdate", null);

@@ -87,7 +87,8 @@ namespace UnityEngine
         public void SendMessage(string method, object value, SendMessageOptions options)
         {
             bool got = false;
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) got |= b.Call(method, value);
+            // As in Unity, an inactive object receives no message.
+            if (activeInHierarchy) foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) got |= b.Call(method, value);
             if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
         }
 
