@@ -151,6 +151,7 @@ public class ExitPause : MonoBehaviour {
 	
 	void ShowExitPopUp()
 	{
+		EtceteraAndroidManager.alertButtonClickedEvent -= HandleEtceteraAndroidManageralertButtonClickedEvent;
 		EtceteraAndroidManager.alertButtonClickedEvent += HandleEtceteraAndroidManageralertButtonClickedEvent;
 		EtceteraAndroid.showAlert("Quit Game", " Do you want to quit ?", "Yes", "No");
 	}

@@ -61,6 +61,7 @@ public class GarageScript : MonoBehaviour {
 			else{
 				carLockedStarsNeeded.text = "40";
 			}
+			carLockedText.SetActive(true);
 		}
 		else {
 			carLockedText.SetActive(false);

@@ -48,6 +48,12 @@ public class GooglePNS : MonoBehaviour
 	}
 
 	
+	void OnDestroy()
+	{
+		GoogleCloudMessagingManager.notificationReceivedEvent -=  this.onNotificationReceived;
+		GoogleCloudMessagingManager.registrationSucceededEvent -= this.onRegistrationReceived;
+	}
+
 	void onNotificationReceived( Dictionary<string, object> jsonDict)
 	{
 		Debug.Log("JSONDict: " + jsonDict);

@@ -285,6 +285,7 @@ public class MatchManager : MonoBehaviour
 						this.cga.hideIngameAd();
 					}
 					MatchManager.paused = false;
+					Time.timeScale = 1f;
 					MoPubAndroid.hideBanner(true);
 					Application.LoadLevel("LevelSelection");
 				}

@@ -15,6 +15,7 @@ public class SelectCity : MonoBehaviour {
 	void Awake () {
 
 		initialColor = new Color32(255,255,255,255);
+		OnceClick = false;
 		unlocked ();					//when the level is unlocked then it display an image , like an arrow direction to indicate its unlocked//
 	}
 
@@ -43,7 +44,8 @@ public class SelectCity : MonoBehaviour {
     {
 		if(Input.touchCount==1)
         ButtonUp();
-		ButtonUp();
+		else
+			ButtonUp();
     }
 
     void ButtonDown()
@@ -55,8 +57,8 @@ public class SelectCity : MonoBehaviour {
 
 	void ButtonUp()
 	{
-		// The static flag flips on every release across all city buttons, so the select event is
-		// logged on alternate releases.
+		// The static flag is cleared when the city list loads, so the select event is logged on
+		// the first release there.
 		if(!OnceClick)
 		{
 			Debug.Log(currentCity);

@@ -43,7 +43,8 @@ public class buttonwithout : MonoBehaviour {
 			ButtonUp();
 		
 		// this also handles it if the mouse is used
-		ButtonUp();
+		else
+			ButtonUp();
 	}
 	
 	void ButtonDown()

@@ -8,7 +8,7 @@ public class fpsrate : MonoBehaviour {
 	DontDestroyOnLoad(gameObject);
 	}
 	
-	void update(){
+	void Update(){
 	Application.targetFrameRate = 60;
 	}
 }

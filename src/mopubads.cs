@@ -56,7 +56,10 @@ public class MopubAds : MonoBehaviour {
         if (interstitialCounter == InterstitFreq - 1)
         {
             Debug.Log("Loading Ad From Server");
-            // Each handler removes only itself when it fires.
+            // Each handler removes only itself when it fires; any left from the last request go first.
+            MoPubAndroidManager.onInterstitialLoadedEvent -= OnInterstitialLoaded;
+            MoPubAndroidManager.onInterstitialFailedEvent -= OnInterstitialFailed;
+            MoPubAndroidManager.onInterstitialDismissedEvent -= OnInterstitialClosed;
             MoPubAndroidManager.onInterstitialLoadedEvent += OnInterstitialLoaded;
             MoPubAndroidManager.onInterstitialFailedEvent += OnInterstitialFailed;
             MoPubAndroidManager.onInterstitialDismissedEvent += OnInterstitialClosed;

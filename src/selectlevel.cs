@@ -27,6 +27,7 @@ public class selectlevel : MonoBehaviour {
 			googleAd = googleAdObject.GetComponent<CustomGoogleAd>();
 		}
 		currentCity = PlayerPrefs.GetString("SelectedCity");
+		OnceClick = false;
 		initialColor = new Color32(255,255,255,255);
 		stardisplay();
 		// lvl40 has no following level to unlock.
@@ -45,7 +46,7 @@ public class selectlevel : MonoBehaviour {
 	void unlocked()
 	{
 		int i = 0;
-		if (PlayerPrefs.GetString("Mode") == "parkingMode")
+		if (PlayerPrefs.GetString("Mode","parkingMode") == "parkingMode")
 		{
 			if(currentCity == "Perth"){
 				i = 0;
@@ -190,8 +191,8 @@ public class selectlevel : MonoBehaviour {
 			j = 30;
 		}
 		PlayerPrefs.SetInt("SelectedLevel",i);
-		// OnceClick flips on every press and is static, so analytics are logged only on alternate
-		// presses across the session.
+		// OnceClick is static and cleared when the level list loads, so analytics are logged on
+		// the first press there.
 		if(!OnceClick)
 		{
 			Debug.Log("lvl"+(i+j));

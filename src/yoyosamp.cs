@@ -9,6 +9,7 @@ public class yoyosamp : MonoBehaviour {
 	void Start () {
 		// Reset on every Start; stays 0 until a fetch succeeds.
 		InterstitFreq = 0;
+		StartCoroutine("FetchInterstitFreq");
 	}
 	
 	IEnumerator FetchInterstitFreq() {

@@ -10,7 +10,7 @@ public class MenuTests : Play
         Host.Scene("Settings", () => Scenes.Obj("SettingsRoot"));
         var rows = new (Func<string, string, MonoBehaviour> button, string action, string from, string to)[]
         {
-            (Scenes.Button<ButtonControl>, "play", "MainMenu", "ModeSelect"),
+            (Scenes.Button<buttonwithout>, "play", "MainMenu", "ModeSelect"),
             (Scenes.Button<ButtonControl>, "playParking", "ModeSelect", "CitySelection"),
             (Scenes.Button<buttonwithout>, "BackToCitySelect", "LevelSelection", "CitySelection"),
             (Scenes.Button<ButtonControl>, "OneOnOne", "ModeSelect", "ModeSelect"),
@@ -54,6 +54,7 @@ public class MenuTests : Play
         // Settings is added on top: the selection screen and its objects stay.
         Assert.True(GameObject.Find("SettingsRoot"));
         Assert.True(b);
+        Assert.Single(FlurryHelper.Events, "Start Game");
         Assert.Empty(Host.Errors);
     }
 
@@ -109,6 +110,7 @@ public class MenuTests : Play
             Assert.True(screen == "pause" ? MatchManager.paused && m.pausepressed.activeSelf : m.win.activeSelf);
             Host.Back();
             Assert.Equal("LevelSelection", Application.loadedLevelName);
+            Assert.Equal(1f, Time.timeScale);
         }
         Assert.Empty(Host.Errors);
 

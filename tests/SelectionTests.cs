@@ -44,11 +44,11 @@ public class SelectionTests : Play
     [Fact]
     public void LevelTapLoadsTheLevelByTheCityOffsetOr30InOneOnOne()
     {
-        foreach (var (mode, city, off) in new[] { ("parkingMode", "Gabba", 5), ("parkingMode", "Sydney", 10), ("parkingMode", "Wellington", 25), ("oneOnOneMode", "Napier", 30) })
+        foreach (var (mode, city, off) in new[] { ("parkingMode", "Gabba", 5), ("parkingMode", "Sydney", 10), ("parkingMode", "Wellington", 25), ("oneOnOneMode", "Napier", 30), (null, "Melbourne", 15) })
         {
             Host.Reset();
             Scenes.Register();
-            PlayerPrefs.SetString("Mode", mode);
+            if (mode != null) PlayerPrefs.SetString("Mode", mode);
             PlayerPrefs.SetString("SelectedCity", city);
             PlayerPrefs.SetInt("lvl" + (3 + off), 3);
             PlayerPrefs.SetInt("l" + (4 + off), 1);
@@ -207,6 +207,7 @@ public class SelectionTests : Play
             Host.Seconds(0.3f);
             Assert.True(bus[i + 1].activeSelf && bus[i + 1].animation.enabled && bus[i].GetComponent<GarageRotator>().rotateToDefault);
             Assert.Equal("Taxi Out", bus[i].animation.played[^1]);
+            Assert.Equal(i < 2, g.carLockedText.activeSelf);
         }
         Assert.Equal("01", Shown(g.nextBTN, g.prevBTN));
         Tap("Select");

@@ -361,6 +361,9 @@ public class ServiceTests : Play
         PromoScenes();
         Assert.False(GameObject.Find("Yoyo"));
         Assert.Equal(1, Time.timeScale);
+        Host.Build(() => Scenes.Add<yoyosamp>("YoyoFreq"));
+        Host.Frames(2);
+        Assert.Equal(GameServers.InterstitialFreq, yoyosamp.InterstitFreq);
     }
 
     [Fact]
