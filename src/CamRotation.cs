@@ -27,8 +27,8 @@ public class CamRotation : MonoBehaviour {
 	void Update () {
 
 
-		bool tempvar = false;
-		if(Input.touchCount > 0&&tempvar)
+		bool touchControlEnabled = false;
+		if(Input.touchCount > 0&&touchControlEnabled)
 		{
 			foreach(Touch t in Input.touches)
 			{

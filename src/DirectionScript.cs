@@ -74,11 +74,11 @@ public class DirectionScript : MonoBehaviour {
 			directionArrows[i].SetActive(false);
 		}
 	}
-	void activateFor(GameObject[] no)
+	void activateFor(GameObject[] arrows)
 	{
-		for(int i=0;i<no.Length;i++)
+		for(int i=0;i<arrows.Length;i++)
 		{
-			no[i].SetActive(true);
+			arrows[i].SetActive(true);
 		}
 	}
 }

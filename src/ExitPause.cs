@@ -160,10 +160,10 @@ public class ExitPause : MonoBehaviour {
 	{
 	}
 	
-	void HandleEtceteraAndroidManageralertButtonClickedEvent (string obj)
+	void HandleEtceteraAndroidManageralertButtonClickedEvent (string button)
 	{
 		// Any answer other than "Yes" does nothing.
-		if(obj == "Yes")
+		if(button == "Yes")
 		{
 			if(Application.loadedLevelName == "MainMenu")
 			{

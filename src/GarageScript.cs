@@ -30,26 +30,26 @@ public class GarageScript : MonoBehaviour {
 		string[] buses = new string[] {"India","Afghanistan", "Australia", "Bangladesh","England", "Ireland", "New Zealand", "Pakistan","Scotland","South Africa", "Sri Lanka","UAE","West Indies","Zimbabwe"};
 
 		void Start () {
-		string adSrc = string.Empty;
+		string source = string.Empty;
 		    
 		if (Application.loadedLevel == 1)
 		{
-		    adSrc = "Select Mode Screen";
+		    source = "Select Mode Screen";
 		}
 			else if (Application.loadedLevel <= 3)
 			{
-			    adSrc = "Select City Screen";
+			    source = "Select City Screen";
 			}
 		   else if (Application.loadedLevel == 4)
 		    {
-		        adSrc = "Select Match Screen";
+		        source = "Select Match Screen";
 		    }
 		    else
 		    {
-		        adSrc = "Level End Screen";
+		        source = "Level End Screen";
 		    }
 		    
-					FlurryHelper.LogEvent("Select Team", new string[] { "Source", adSrc });
+					FlurryHelper.LogEvent("Select Team", new string[] { "Source", source });
 			Time.timeScale = 1;
 		}
 	

@@ -143,10 +143,10 @@ public class MatchManager : MonoBehaviour
 		{
 			actTutorialScreen.SetActive(true);
 		}
-		GameObject gameObject = GameObject.Find("CustomGoogleAd");
-		if (gameObject != null)
+		GameObject googleAdObject = GameObject.Find("CustomGoogleAd");
+		if (googleAdObject != null)
 		{
-			this.cga = gameObject.GetComponent<CustomGoogleAd>();
+			this.cga = googleAdObject.GetComponent<CustomGoogleAd>();
 		}
 		if (this.cga != null && Application.loadedLevelName.Contains("lvl") && !MatchManager.wingame && !MatchManager.lostgame)
 		{

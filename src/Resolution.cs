@@ -28,30 +28,30 @@ public class Resolution : MonoBehaviour {
 		// exactly 5:3 the rect is left unchanged.
 		windowaspect = (float)Screen.width / (float)Screen.height;
 		float scaleheight = windowaspect / targetaspect;
-		Camera myca = GetComponent<Camera>();
+		Camera cam = GetComponent<Camera>();
 		if (scaleheight < 1.0f)
 		{
-			Rect rect = myca.rect;
+			Rect rect = cam.rect;
 
 			rect.width = 1.0f;
 			rect.height = scaleheight;
 			rect.x = 0;
 			rect.y = (1.0f - scaleheight) / 2.0f;
 
-			myca.rect = rect;
+			cam.rect = rect;
 		}
 		else if (scaleheight > 1.0f)
 		{
 			float scalewidth = 1.0f / scaleheight;
 
-			Rect rect = myca.rect;
+			Rect rect = cam.rect;
 
 			rect.width = scalewidth;
 			rect.height = 1.0f;
 			rect.x = (1.0f - scalewidth) / 2.0f;
 			rect.y = 0;
 
-			myca.rect = rect;
+			cam.rect = rect;
 		}
 
 	}

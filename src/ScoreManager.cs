@@ -214,25 +214,25 @@ public class ScoreManager : MonoBehaviour {
 		int unlockModeStars = 35;//to unlock one on one mode
 		
 		// City i covers levels 5i+1 to 5i+5, so Sydney (i=2) covers levels 11 to 15.
-		for(int counter1 = 0 ; counter1 < 6 ; counter1++)
+		for(int city = 0 ; city < 6 ; city++)
 		{
-			for(int counter2 = 1 ; counter2 <= 5 ; counter2++)
+			for(int level = 1 ; level <= 5 ; level++)
 			{
-				starCount[counter1] += PlayerPrefs.GetInt("lvl" + (counter2 + (counter1 * 5)).ToString(), 0);
+				starCount[city] += PlayerPrefs.GetInt("lvl" + (level + (city * 5)).ToString(), 0);
 			}	
 		}
 		
 		
 		string[] achievementStrings = new string[]{"ACHIEVEMENT_ID_MASTER_OF_CITY_1","ACHIEVEMENT_ID_MASTER_OF_CITY_2","ACHIEVEMENT_ID_MASTER_OF_CITY_3","ACHIEVEMENT_ID_MASTER_OF_CITY_4","ACHIEVEMENT_ID_MASTER_OF_CITY_5","ACHIEVEMENT_ID_MASTER_OF_CITY_6"};//setting achievment of per each of cities
 		
-		for(int counter3 = 0 ; counter3 < 6 ; counter3++)
+		for(int city = 0 ; city < 6 ; city++)
 		{
 			// 15 is five levels at 3 stars each.
-			if(starCount[counter3] == 15 && PlayerPrefs.GetInt("MasterOf"+cities[counter3],0) == 0)
+			if(starCount[city] == 15 && PlayerPrefs.GetInt("MasterOf"+cities[city],0) == 0)
 			{
-				PlayerPrefs.SetInt("MasterOf"+cities[counter3],1);
-                FlurryHelper.LogEvent("Achievement - Master of " + cities[counter3]);
-				PlayGameServices.unlockAchievement(achievementStrings[counter3],true);
+				PlayerPrefs.SetInt("MasterOf"+cities[city],1);
+                FlurryHelper.LogEvent("Achievement - Master of " + cities[city]);
+				PlayGameServices.unlockAchievement(achievementStrings[city],true);
 			}
 		}
 		
@@ -243,25 +243,25 @@ public class ScoreManager : MonoBehaviour {
 		} 
 		
 		
-		for(int counter4 = 1 ; counter4 <= 5 ; counter4++)
+		for(int city = 1 ; city <= 5 ; city++)
 		{
 			// Several cities can unlock at once; each spawns its own Unlocker, and SelectedCity2
 			// ends up holding the last one.
-			if(PlayerPrefs.GetInt("Unlocked"+cities[counter4],0) == 0 && totalstars >= requiredStars[counter4] )
+			if(PlayerPrefs.GetInt("Unlocked"+cities[city],0) == 0 && totalstars >= requiredStars[city] )
 			{
-				PlayerPrefs.SetInt("Unlocked"+cities[counter4],1);
+				PlayerPrefs.SetInt("Unlocked"+cities[city],1);
 
-				FlurryHelper.LogEvent ("Unlock " + cities[counter4]);
+				FlurryHelper.LogEvent ("Unlock " + cities[city]);
 				
-				if(counter4 < 6)
+				if(city < 6)
 				{
 					// SelectCity reads this key through nextCity to show the unlocked marker.
-					if(PlayerPrefs.GetInt(cities[counter4],0)==0)
+					if(PlayerPrefs.GetInt(cities[city],0)==0)
 					{
-						PlayerPrefs.SetInt(cities[counter4],1);
+						PlayerPrefs.SetInt(cities[city],1);
 					}
 					
-					PlayerPrefs.SetString("SelectedCity2",cities[counter4]);
+					PlayerPrefs.SetString("SelectedCity2",cities[city]);
 				}
 				
 				
