@@ -62,17 +62,14 @@ public class GooglePNS : MonoBehaviour
 		
 		Debug.Log("Badge: " + badge + " URL: " + sURL);
 		
-		string url;
 		if(!String.IsNullOrEmpty(sURL))
 		{	
-			url = sURL;
-			Application.OpenURL(url);
+			Application.OpenURL(sURL);
 		}	
 		showBadge(badge);
 
 		badge = 0;
 		sURL = String.Empty;
-		url = String.Empty;
 
 		jsonDict.Clear ();
 

@@ -7,8 +7,8 @@ public class GooglePlayManager : MonoBehaviour
 
 	void Start () {
 		Debug.Log("start GPG");
-		PlayGameServices.setWelcomeBackToastSettings(GPGToastPlacement.NONE, (int)0);
-        PlayGameServices.setAchievementToastSettings(GPGToastPlacement.NONE, (int)0);
+		PlayGameServices.setWelcomeBackToastSettings(GPGToastPlacement.NONE, 0);
+        PlayGameServices.setAchievementToastSettings(GPGToastPlacement.NONE, 0);
 
 		// AutoSignIn defaults to 0, so the first launch never signs in by itself; only SignIn sets
 		// it to 1 and SignOut sets it back to 0.

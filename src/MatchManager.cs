@@ -801,13 +801,8 @@ public class MatchManager : MonoBehaviour
 		// the next city, but only if that city is unlocked.
 		if (Application.loadedLevelName == "lvl5" || Application.loadedLevelName == "lvl10" || Application.loadedLevelName == "lvl15" || Application.loadedLevelName == "lvl20" || Application.loadedLevelName == "lvl25" || Application.loadedLevelName == "lvl30")
 		{
-			int soundOn = 1;
-			SoundController.isplayed = (soundOn != 0);
-			if (soundOn != 0)
-			{
-				SoundController.isplayed = false;
-				MatchManager.inside = true;
-			}
+			SoundController.isplayed = false;
+			MatchManager.inside = true;
 			this.completed = true;
 			string[] cities = new string[]
 			{
@@ -945,9 +940,7 @@ public class MatchManager : MonoBehaviour
 		// or more, otherwise nothing happens.
 		for (int i = 1; i < 21; i++)
 		{
-			string key = "lvl" + i.ToString();
-			int stars = PlayerPrefs.GetInt(key);
-			totalStars += stars;
+			totalStars += PlayerPrefs.GetInt("lvl" + i.ToString());
 		}
 		if (totalStars >= 35)
 		{

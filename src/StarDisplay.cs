@@ -11,23 +11,18 @@ public class StarDisplay : MonoBehaviour {
 		for (int i = 1; i <= 40; i++)
 		{
 			
-			string levelstring = "lvl"+ i;
-			int tmp= PlayerPrefs.GetInt(levelstring);
-			
-			stars = stars + tmp;			
+			stars += PlayerPrefs.GetInt("lvl"+ i);
 			
 		}
 		// Totals below 10 get a leading zero, so 7 shows as "07".
 		if(stars >9) {
 			
-		string text= ""+stars;
-		gameObject.GetComponent<TextMesh>().text = text;
+		gameObject.GetComponent<TextMesh>().text = ""+stars;
 		} else {
 
 
 
-			string text= "0" +  stars;
-			gameObject.GetComponent<TextMesh>().text = text;
+			gameObject.GetComponent<TextMesh>().text = "0" +  stars;
 		}
 					
 		

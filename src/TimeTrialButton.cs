@@ -12,10 +12,7 @@ public class TimeTrialButton : MonoBehaviour {
 		for (int i = 1; i < 21; i++)
 		{
 			
-			string levelstring = "lvl"+ i;
-			int tmp= PlayerPrefs.GetInt(levelstring);
-			
-			stars = stars + tmp;			
+			stars += PlayerPrefs.GetInt("lvl"+ i);
 			
 		}
 		// The button hides once those levels hold 35 stars or more.

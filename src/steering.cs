@@ -4,11 +4,7 @@ public class steering : MonoBehaviour {
 	
 	
 	private const int rotAngle = 270; 
-	
-	/// <summary>
-	/// This equals 1 / 270, that is 1 / rotAngle.
-	/// </summary>
-	private const float ONE_UPON_ROTANGLE = 0.0037037036f;
+	private const float ONE_UPON_ROTANGLE = 1.0f / rotAngle;
 	
 	public float firstAngle; 
 	public float myFirstAngle;

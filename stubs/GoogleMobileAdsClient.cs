@@ -16,7 +16,6 @@ namespace GoogleMobileAds
 		public AdRequest Request;
 		public bool Shown;
 
-		static BannerClient() { Last = null; }
 		public BannerClient() { Last = this; }
 
 		public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position) { AdUnitId = adUnitId; Size = adSize; Position = position; Shown = true; }
